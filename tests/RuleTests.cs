@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+using static ProductList.Tests.Harness;
+
+namespace ProductList.Tests
+{
+	/// <summary>The rules that loading, laying out and showing a data file rest on.</summary>
+	public class RuleTests
+	{
+		[Fact]
+		public void VersionCheck_RefusesANewerDataFile()
+		{
+			List<string> messages = new List<string>();
+			MainForm form;
+			using (CloseMessage(messages))
+				form = Start(DataFile("UPDATE sysversion SET versionno=1.02;"));
+			Assert.Single(messages);
+			Assert.StartsWith("Data file is newer version. Data file version: 1.02", messages[0]);
+			Assert.Empty(Get<ListView>(form, "listView1").Items);
+			Finish(form);
+		}
+
+		[Fact]
+		public void StoredLayout_UnplacedFieldsFollowThePlacedOnesAndBadWidthsBecome50()
+		{
+			MainForm form = Start(DataFile(
+				"INSERT INTO settings VALUES ('1','SELLPRICE1','1'),('1','VENDOR','1'),('1','UNIT','1')," +
+				"('2','UNIT','1'),('2','PRODUCTCODE','2'),('2','DESCRIPTION','3')," +
+				"('3','PRODUCTCODE','0'),('3','DESCRIPTION','-5');"));
+			ListView list = Get<ListView>(form, "listView1");
+			Assert.Equal("Unit,Code,Description,Selling Price,Vendor", Headers(list));
+			Assert.Equal(new[] { "kg", "A100", "Pear", "1.50", "" }, Texts(list.Items[0]));
+			Assert.Equal(50, list.Columns[1].Width);
+			Assert.Equal(50, list.Columns[2].Width);
+			Finish(form);
+		}
+	}
+}
