@@ -123,6 +123,41 @@ namespace ProductList.Tests
 		}
 
 		[Fact]
+		public void Options_ClosingSavesTheOrderAndDefaultFileAndReloads()
+		{
+			string db = DataFile("INSERT INTO settings VALUES ('1','UNIT','1');");
+			Config(db, 0);
+			MainForm form = new MainForm();
+			form.Show();
+			using (PickFile(db))
+				MenuItem(form, "Open").PerformClick();
+			using (OnDialog("FrmOptions", dialog =>
+			{
+				FrmOptions options = (FrmOptions)dialog;
+				Get<CheckBox>(options, "chkBoxDefaultFile").Checked = true;
+				options.lvFieldOrder.Items[0].Selected = false;
+				options.lvFieldOrder.Items[1].Selected = true;
+				Get<Button>(options, "btnUp").PerformClick();
+				options.Close();
+			}))
+				MenuItem(form, "Options").PerformClick();
+
+			Assert.Equal("Description,Code,Unit", Headers(Get<ListView>(form, "listView1")));
+			Assert.Equal("Pear", Get<ListView>(form, "listView1").Items[0].Text);
+			Assert.Equal(new[] { "DESCRIPTION=1", "PRODUCTCODE=2", "UNIT=3" },
+				Rows(db, "SELECT setValue, setFlag FROM settings WHERE settype='2' ORDER BY setFlag"));
+			XmlDocument config = new XmlDocument();
+			config.Load(ConfigFile);
+			Assert.Equal(db, config.SelectSingleNode("Settings/defaultdbfile").InnerText);
+			Assert.Equal("1", config.SelectSingleNode("Settings/defaultdb").InnerText);
+			Finish(form);
+
+			form = new MainForm();
+			Assert.Equal("Description,Code,Unit", Headers(Get<ListView>(form, "listView1")));
+			Finish(form);
+		}
+
+		[Fact]
 		public void Exit_SavesTheColumnWidths()
 		{
 			string db = DataFile("INSERT INTO settings VALUES ('1','UNIT','1'),('3','UNIT','40');");

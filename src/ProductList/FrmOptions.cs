@@ -58,12 +58,13 @@ namespace ProductList {
 
 		/// <summary>
 		/// The checkbox state is copied back into defaultFileOpt before saving, so the caller can
-		/// read it after the dialog closes.
+		/// read it after the dialog closes. The dialog has no OK button: closing it accepts it.
 		/// </summary>
 		void FrmOptions_Closed(object sender, EventArgs e) {
 			if (chkBoxDefaultFile.Checked) defaultFileOpt = 1;
 			else defaultFileOpt = 0;
 			SaveOrderOptions();
+			DialogResult = DialogResult.OK;
 		} // close FrmOptions_Closed
 
 		void FrmOptions_Load(object sender, EventArgs e) {
