@@ -158,6 +158,23 @@ namespace ProductList.Tests
 		}
 
 		[Fact]
+		public void About_ShowsTheProgramVersion()
+		{
+			Config("", 0);
+			MainForm form = new MainForm();
+			form.Show();
+			string version = null;
+			using (OnDialog("FrmAbout", about =>
+			{
+				version = Get<Label>(about, "labelVersion").Text;
+				about.Close();
+			}))
+				MenuItem(form, "About").PerformClick();
+			Assert.Equal("Version: 1.01", version);
+			Finish(form);
+		}
+
+		[Fact]
 		public void Exit_SavesTheColumnWidths()
 		{
 			string db = DataFile("INSERT INTO settings VALUES ('1','UNIT','1'),('3','UNIT','40');");

@@ -11,8 +11,8 @@ namespace ProductList
     {
         #region Attributes
         /// <summary>
-        /// Read only in the constructor, so changing it after construction does not update the
-        /// label; 1.00m is shown as "1.00".
+        /// Shown when the dialog loads, so the caller sets it before ShowDialog; 1.00m is shown
+        /// as "1.00".
         /// </summary>
         public decimal progVersion = 1.00m;
         #endregion
@@ -29,10 +29,14 @@ namespace ProductList
         public FrmAbout()
         {
             this.InitializeComponent();
-            // Must follow InitializeComponent, which creates labelVersion and sets its placeholder
-            // text; "{0:f2}" always shows two decimals.
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // "{0:f2}" always shows two decimals.
             this.labelVersion.Text = "Version: " +
                 String.Format("{0:f2}", progVersion);
+            base.OnLoad(e);
         }
         #endregion
 
