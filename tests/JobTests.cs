@@ -96,6 +96,29 @@ namespace ProductList.Tests
 		}
 
 		[Fact]
+		public void Picture_TabShowsThePictureOrSaysItIsNotAvailable()
+		{
+			MainForm form = Start(DataFile(Picture));
+			TabControl tabs = Get<TabControl>(form, "tabControl1");
+			TabPage picture = Get<TabPage>(form, "tabPagePicture");
+			tabs.SelectedIndex = 3;
+			Assert.False(picture.Visible);
+			Assert.True(Get<TabPage>(form, "tabFind").Visible);
+			tabs.SelectedIndex = 2;
+			Assert.True(picture.Visible);
+			Assert.NotNull(Get<PictureBox>(form, "pictureBox1").Image);
+			Finish(form);
+
+			form = Start(DataFile(""));
+			List<string> messages = new List<string>();
+			using (CloseMessage(messages))
+				Get<TabControl>(form, "tabControl1").SelectedIndex = 2;
+			Assert.Equal(new[] { "Picture feature not available for this product list" }, messages);
+			Assert.Null(Get<PictureBox>(form, "pictureBox1").Image);
+			Finish(form);
+		}
+
+		[Fact]
 		public void Find_ListsMatchingRowsAndOpensTheHighlightedOne()
 		{
 			MainForm form = Start(DataFile(""));

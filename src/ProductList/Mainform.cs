@@ -448,7 +448,7 @@ namespace ProductList
 
 			if (showPicture == 0)
 				tabPagePicture.Hide();
-			else
+			else if (tabControl1.SelectedTab == tabPagePicture)
 				tabPagePicture.Show();
 
 		}
