@@ -36,5 +36,24 @@ namespace ProductList.Tests
 			Assert.Equal(50, list.Columns[2].Width);
 			Finish(form);
 		}
+
+		[Fact]
+		public void Details_StepButtonsLieInsideTheVisiblePage()
+		{
+			Config("", 0);
+			MainForm form = new MainForm();
+			form.Show();
+			Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+			TabPage page = Get<TabPage>(form, "tabPage2");
+			Rectangle visible = Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle),
+				page.RectangleToScreen(page.ClientRectangle));
+			int listRight = Get<ListView>(form, "lvFieldDetail").Right;
+			foreach (Control step in form.Controls.Find("btnDetailUp", true))
+			{
+				Assert.True(visible.Contains(step.RectangleToScreen(step.ClientRectangle)), step.Text + " lies outside " + visible);
+				Assert.True(step.Left >= listRight);
+			}
+			Finish(form);
+		}
 	}
 }

@@ -381,7 +381,7 @@ namespace ProductList
 			this.listView1.Height = this.Height-23;
 			this.listView1.Width = this.Width;
 
-			this.lvFieldDetail.Width=this.Width-16;
+			this.lvFieldDetail.Width=this.ClientSize.Width-tabPage2.Left-16;
 			this.btnDetailDown.Location = new System.Drawing.Point(lvFieldDetail.Width,0);
 			this.btnDetailUp.Location = new System.Drawing.Point(lvFieldDetail.Width,16);
 
