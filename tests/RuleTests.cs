@@ -38,6 +38,17 @@ namespace ProductList.Tests
 		}
 
 		[Fact]
+		public void SellPrice2To5_ColumnsShowTheirPrices()
+		{
+			MainForm form = Start(DataFile("INSERT INTO settings VALUES ('1','SELLPRICE2','1'),('1','SELLPRICE5','1');"));
+			ListView list = Get<ListView>(form, "listView1");
+			Assert.Equal("Code,Description,Selling Price2,Selling Price5", Headers(list));
+			Assert.Equal("      9.99", list.Items[0].SubItems[2].Text);
+			Assert.Equal("      5.00", list.Items[0].SubItems[3].Text);
+			Finish(form);
+		}
+
+		[Fact]
 		public void Details_StepButtonsLieInsideTheVisiblePage()
 		{
 			Config("", 0);

@@ -1173,6 +1173,17 @@ namespace ProductList
 						arrString[colSellPrice1]=String.Format("{0:f2}",numConvert);
 						arrString[colSellPrice1]=String.Format("{0, 10}", arrString[colSellPrice1]);
 					}
+					// SELLPRICE2..SELLPRICE5 have a position only when their setting switches them on.
+					for (i=prodListFld.SELLPRICE2;i<=prodListFld.SELLPRICE5;i++)
+					{
+						int colSellPrice=GetPosition(i);
+						if (colSellPrice < 0)
+							continue;
+						numConvert=0;
+						if (r["sellprice"+(i-prodListFld.SELLPRICE1+1)].ToString().Trim()!="")
+							numConvert=Convert.ToDecimal(r["sellprice"+(i-prodListFld.SELLPRICE1+1)].ToString());
+						arrString[colSellPrice]=String.Format("{0, 10}", String.Format("{0:f2}",numConvert));
+					}
 					if (showLastPrice==1)
 					{
                   colLastPrice=GetPosition(prodListFld.LASTPURCHASEPRICE);
