@@ -1179,9 +1179,10 @@ namespace ProductList
 						int colSellPrice=GetPosition(i);
 						if (colSellPrice < 0)
 							continue;
+						arrString[colSellPrice]=r["sellprice"+(i-prodListFld.SELLPRICE1+1)].ToString();
 						numConvert=0;
-						if (r["sellprice"+(i-prodListFld.SELLPRICE1+1)].ToString().Trim()!="")
-							numConvert=Convert.ToDecimal(r["sellprice"+(i-prodListFld.SELLPRICE1+1)].ToString());
+						if (arrString[colSellPrice].Trim()!="")
+							numConvert=Convert.ToDecimal(arrString[colSellPrice]);
 						arrString[colSellPrice]=String.Format("{0, 10}", String.Format("{0:f2}",numConvert));
 					}
 					if (showLastPrice==1)
