@@ -89,10 +89,10 @@ namespace ProductList.Tests
 			File.WriteAllText(ConfigFile, "<Settings><defaultdbfile>" + dbFile + "</defaultdbfile><defaultdb>" + autoOpen + "</defaultdb></Settings>");
 		}
 
-		// Starts the program as Main does, with dbFile as the auto-opened default file.
-		public static MainForm Start(string dbFile)
+		// Starts the program as Main does, with dbFile as the default file, auto-opened unless autoOpen is 0.
+		public static MainForm Start(string dbFile, int autoOpen = 1)
 		{
-			Config(dbFile, 1);
+			Config(dbFile, autoOpen);
 			MainForm form = new MainForm();
 			form.Show();
 			return form;

@@ -36,9 +36,7 @@ namespace ProductList.Tests
 				"INSERT INTO settings VALUES ('1','SELLPRICE1','1'),('1','UNIT','1'),('1','VENDOR','0')," +
 				"('2','UNIT','1'),('2','SELLPRICE1','2'),('2','PRODUCTCODE','3'),('2','DESCRIPTION','4')," +
 				"('3','SELLPRICE1','77'),('3','UNIT','66');");
-			Config("", 0);
-			MainForm form = new MainForm();
-			form.Show();
+			MainForm form = Start("", 0);
 			using (PickFile(db))
 				MenuItem(form, "Open").PerformClick();
 
@@ -128,7 +126,7 @@ namespace ProductList.Tests
 			Get<TextBox>(form, "textBoxFind").Text = "p";
 			Get<Button>(form, "btnFind").PerformClick();
 			ListView found = Get<ListView>(form, "lvFindResult");
-			Assert.Equal("Pear,Apple", string.Join(",", Column(found, 1)));
+			Assert.Equal("Pear,Apple", Column(found, 1));
 
 			found.Items[0].Selected = false;
 			found.Items[1].Selected = true;
@@ -149,9 +147,7 @@ namespace ProductList.Tests
 		public void Options_ClosingSavesTheOrderAndDefaultFileAndReloads()
 		{
 			string db = DataFile("INSERT INTO settings VALUES ('1','UNIT','1');");
-			Config(db, 0);
-			MainForm form = new MainForm();
-			form.Show();
+			MainForm form = Start(db, 0);
 			using (PickFile(db))
 				MenuItem(form, "Open").PerformClick();
 			using (OnDialog("FrmOptions", dialog =>
@@ -183,9 +179,7 @@ namespace ProductList.Tests
 		[Fact]
 		public void About_ShowsTheProgramVersion()
 		{
-			Config("", 0);
-			MainForm form = new MainForm();
-			form.Show();
+			MainForm form = Start("", 0);
 			string version = null;
 			using (OnDialog("FrmAbout", about =>
 			{

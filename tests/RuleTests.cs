@@ -51,9 +51,7 @@ namespace ProductList.Tests
 		[Fact]
 		public void Details_StepButtonsLieInsideTheVisiblePage()
 		{
-			Config("", 0);
-			MainForm form = new MainForm();
-			form.Show();
+			MainForm form = Start("", 0);
 			Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
 			TabPage page = Get<TabPage>(form, "tabPage2");
 			Rectangle visible = Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle),
