@@ -147,13 +147,14 @@ namespace ProductList.Tests
 		public void Options_ClosingSavesTheOrderAndDefaultFileAndReloads()
 		{
 			string db = DataFile("INSERT INTO settings VALUES ('1','UNIT','1');");
-			MainForm form = Start(db, 0);
+			MainForm form = Start("", 0);
 			using (PickFile(db))
 				MenuItem(form, "Open").PerformClick();
 			using (OnDialog("FrmOptions", dialog =>
 			{
 				FrmOptions options = (FrmOptions)dialog;
 				Get<CheckBox>(options, "chkBoxDefaultFile").Checked = true;
+				Get<TextBox>(options, "textBoxProdFile").Text = db;
 				options.lvFieldOrder.Items[0].Selected = false;
 				options.lvFieldOrder.Items[1].Selected = true;
 				Get<Button>(options, "btnUp").PerformClick();

@@ -23,6 +23,22 @@ namespace ProductList.Tests
 		}
 
 		[Fact]
+		public void FailedLoad_SaysWhyAndLeavesTheListLive()
+		{
+			List<string> messages = new List<string>();
+			MainForm form;
+			using (CloseMessage(messages))
+				form = Start(DataFile("ALTER TABLE products DROP COLUMN vendorname;"));
+			Assert.Contains("no such column: vendorname", messages[0]);
+			ListView list = Get<ListView>(form, "listView1");
+			bool laidOut = false;
+			list.Layout += delegate { laidOut = true; };
+			list.PerformLayout();
+			Assert.True(laidOut);
+			Finish(form);
+		}
+
+		[Fact]
 		public void StoredLayout_UnplacedFieldsFollowThePlacedOnesAndBadWidthsBecome50()
 		{
 			MainForm form = Start(DataFile(

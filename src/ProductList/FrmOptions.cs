@@ -63,6 +63,7 @@ namespace ProductList {
 		void FrmOptions_Closed(object sender, EventArgs e) {
 			if (chkBoxDefaultFile.Checked) defaultFileOpt = 1;
 			else defaultFileOpt = 0;
+			defaultFile = textBoxProdFile.Text;
 			SaveOrderOptions();
 			DialogResult = DialogResult.OK;
 		} // close FrmOptions_Closed
@@ -167,6 +168,7 @@ namespace ProductList {
 				cmd.ExecuteNonQuery();
 			} catch (Exception ex) {
 				MessageBox.Show("Clear options record error. " + ex.Message);
+				cmd.Dispose();
 				return;
 			} // close catch
 
@@ -198,6 +200,7 @@ namespace ProductList {
 						"   " + ex.Message);
 				} // close catch
 			} // next i
+			cmd.Dispose();
 		} // close SaveOrderOptions
 
 		protected override void Dispose( bool disposing ) {

@@ -659,6 +659,7 @@ namespace ProductList
 					readVer=Convert.ToDecimal(r["versionno"].ToString());
 					break;
 				}
+				r.Close();
 			}
 			catch (Exception e1)
 			{
@@ -803,6 +804,7 @@ namespace ProductList
 
 					}
 				}
+				r.Close();
 
 				// detail tab picture.
 				if (showPicture == 0)
@@ -846,14 +848,14 @@ namespace ProductList
 				{
 					fld = r["setValue"].ToString();
 					fldWidth = r["setFlag"].ToString();
-					// Non-positive widths are replaced by 50. A value that is not numeric throws
-					// and aborts the rest of the width loading.
-					if (Convert.ToInt32(fldWidth.Trim()) <=0)
-						fldWidth ="50";
 					if (fldWidth == null || fldWidth=="")
 					{
 						continue;
 					}
+					// Non-positive widths are replaced by 50. A value that is not numeric throws
+					// and aborts the rest of the width loading.
+					if (Convert.ToInt32(fldWidth.Trim()) <=0)
+						fldWidth ="50";
 					int j;
 					for (j = 0; j < fieldWidth.Length; j ++)
 					{
@@ -866,6 +868,7 @@ namespace ProductList
 						}
 					}
 				}
+				r.Close();
 			}
 			catch (Exception e1)
 			{
@@ -893,16 +896,16 @@ namespace ProductList
 				{
 					fld = r["setValue"].ToString();
 					pos = r["setFlag"].ToString();
+					if (pos == null || pos=="")
+					{
+						continue;
+					}
 					// Positions are clamped to 1..30. A non-numeric value throws and ends the
 					// loop, leaving the remaining fields on their defaults.
 					if (Convert.ToInt32(pos.Trim())<=0)
 						pos = PRODLISTMAXFIELD.ToString();
 					if (Convert.ToInt32(pos.Trim())>PRODLISTMAXFIELD)
 						pos = PRODLISTMAXFIELD.ToString();
-					if (pos == null || pos=="")
-					{
-						continue;
-					}
 
                if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.PRODUCTCODE])
                {
@@ -963,6 +966,7 @@ namespace ProductList
                }
 
 				}
+				r.Close();
 			}
 			catch (Exception e1)
 			{
@@ -1282,8 +1286,6 @@ namespace ProductList
 					listView1.Items.Add(plwItem);
 
 				}
-				listView1.EndUpdate();
-				listView1.ResumeLayout();
 	
 				// SetColumn needs both the column headers added earlier by AddListViewColumn and
 				// the sorted fieldOrderSel. It must run after the rows are loaded because it
@@ -1304,6 +1306,11 @@ namespace ProductList
 			{
 				this.Text=softwareTitle;
 				MessageBox.Show(e1.Message); 
+			}
+			finally
+			{
+				listView1.EndUpdate();
+				listView1.ResumeLayout();
 			}
 		}
       public class prodListFld
@@ -1404,14 +1411,19 @@ namespace ProductList
 						}
 					}
 				}
-				this.lvFieldDetail.EndUpdate();
-				this.lvFieldDetail.ResumeLayout();
+				r2.Close();
+				cmdPic.Dispose();
 			}
 			catch (Exception e1)
 			{
 				pictureBox1.Image=null;
 				picBoxDetail.Image=null;
 				MessageBox.Show(e1.Message);
+			}
+			finally
+			{
+				this.lvFieldDetail.EndUpdate();
+				this.lvFieldDetail.ResumeLayout();
 			}
 		}
 		private void mitMenu_Popup(object sender, System.EventArgs e) 
@@ -1758,8 +1770,9 @@ namespace ProductList
 				if (fld.Trim()=="")
 					continue;
 
-				// Parameters are added again on each loop without being cleared. Because
-				// AddWithValue appends, later rows bind to the parameters from the first row.
+				// Parameters are cleared because the command is reused, so each row binds only its
+				// own values.
+				updCmd.Parameters.Clear();
 				updCmd.Parameters.AddWithValue("@setType","3");
 				updCmd.Parameters.AddWithValue("@setValue",fld);
 				// Widths are read from the live columns, so any resizing the user did on exit is
