@@ -13,12 +13,23 @@ namespace ProductList.Tests
 		public void VersionCheck_RefusesANewerDataFile()
 		{
 			List<string> messages = new List<string>();
+			string newer = DataFile("UPDATE sysversion SET versionno=1.02; INSERT INTO settings VALUES ('3','PRODUCTCODE','123');");
 			MainForm form;
 			using (CloseMessage(messages))
-				form = Start(DataFile("UPDATE sysversion SET versionno=1.02;"));
+				form = Start(newer);
 			Assert.Single(messages);
 			Assert.StartsWith("Data file is newer version. Data file version: 1.02", messages[0]);
 			Assert.Empty(Get<ListView>(form, "listView1").Items);
+			Finish(form);
+
+			// Refused over a loaded file, it keeps its own settings when the program exits.
+			form = Start(DataFile(""));
+			using (CloseMessage(messages))
+			using (PickFile(newer))
+				MenuItem(form, "Open").PerformClick();
+			using (CloseMessage(messages))
+				MenuItem(form, "Exit").PerformClick();
+			Assert.Equal(new[] { "PRODUCTCODE=123" }, Rows(newer, "SELECT setValue,setFlag FROM settings WHERE settype='3'"));
 			Finish(form);
 		}
 

@@ -1076,7 +1076,11 @@ namespace ProductList
 			this.Text="Check version";
 			//Check version
 			if (CheckVersion(pConn)!=0)
+			{
+				// The refused file is closed, so nothing is read from or written to it.
+				pConn.Close();
 				return;
+			}
 	
 			this.Text="Get option...";
 			//get settings
@@ -1286,6 +1290,7 @@ namespace ProductList
 					listView1.Items.Add(plwItem);
 
 				}
+				r.Close();
 	
 				// SetColumn needs both the column headers added earlier by AddListViewColumn and
 				// the sorted fieldOrderSel. It must run after the rows are loaded because it
@@ -1360,6 +1365,8 @@ namespace ProductList
             }
 
 			} 
+			// The pictures shown so far are disposed once they are replaced.
+			Image oldPic=pictureBox1.Image, oldPicDetail=picBoxDetail.Image;
 			try
 			{
 				SQLiteCommand cmdPic = conn.CreateCommand();
@@ -1422,6 +1429,10 @@ namespace ProductList
 			}
 			finally
 			{
+				if (oldPic != null && oldPic != pictureBox1.Image)
+					oldPic.Dispose();
+				if (oldPicDetail != null && oldPicDetail != picBoxDetail.Image)
+					oldPicDetail.Dispose();
 				this.lvFieldDetail.EndUpdate();
 				this.lvFieldDetail.ResumeLayout();
 			}
