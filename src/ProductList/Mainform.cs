@@ -1560,7 +1560,7 @@ namespace ProductList
 			using (FrmAbout aboutFrm = new FrmAbout())
 			{
 				aboutFrm.progVersion=progVersion;
-				DialogResult aboutRet = aboutFrm.ShowDialog();
+				aboutFrm.ShowDialog();
 				aboutFrm.Dispose();
 
 
