@@ -594,7 +594,7 @@ namespace ProductList
 		private void BtnLookupDetailClick(object sender, System.EventArgs e) 
 		{
 			string srcCode;
-			int ht=0;
+			int found=0;
          if (lvFindResult.Items.Count <=0)
          {
             MessageBox.Show("No highlighted find result record");
@@ -612,11 +612,11 @@ namespace ProductList
 				{
 					this.prodListDetailIdx = j;
 					SetFieldValue(j, 0);                    
-               ht = 1;
+               found = 1;
 				}
 
 			}
-			if (ht == 1)
+			if (found == 1)
 			{
             tabControl1.SelectedIndex = 1;
 			}
@@ -1046,20 +1046,20 @@ namespace ProductList
 		public int GetPosition(int pFieldNo)
 		{
 			int j;
-			int fl = -1;	// ret flag
+			int column = -1;
 			for (j=0; j <PRODLISTMAXFIELD; j++)
 			{
             if (fieldOrderSel[j,0] == pFieldNo)
             {
-               fl=fieldOrderSel[j,1];
+               column=fieldOrderSel[j,1];
                // Stored positions are 1-based while list columns are 0-based, so position 1 maps
                // to column 0. A missing field, or one marked -1, gives a negative result, and
                // callers then fall back to the next sequential column.
-               fl = fl - 1;     // 0 - 14
+               column = column - 1;     // 0 - 14
                break;
             }
 			}
-         return fl;
+         return column;
 		}
 		public void FillProductList(SQLiteConnection pConn)
 		{
