@@ -694,9 +694,9 @@ namespace ProductList
          // PRODUCTCODE and DESCRIPTION are always shown. They get order values 900 and 901 so
          // that, with no explicit position, they sort after fields that do have one but ahead of
          // unused slots.
-         fieldOrder[ProductList.MainForm.prodListFld.PRODUCTCODE]=num;//Code
+         fieldOrder[prodListFld.PRODUCTCODE]=num;//Code
          num++;
-         fieldOrder[ProductList.MainForm.prodListFld.DESCRIPTION]=num;//Desc
+         fieldOrder[prodListFld.DESCRIPTION]=num;//Desc
          num++;
 
 			try
@@ -719,21 +719,21 @@ namespace ProductList
 							// maxCol starts at 2 for code and description and goes up by one for
 							// each enabled field. PICTURE does not add a column.
 							maxCol ++;
-                     fieldOrder[ProductList.MainForm.prodListFld.PRODUCTGROUP]=num;
+                     fieldOrder[prodListFld.PRODUCTGROUP]=num;
                      num++;
 						}
                   if (fld.ToUpper().Trim() == "GROUPDESCRIPTION")
 						{
 							showGroupDescription= 1;
 							maxCol ++;
-                     fieldOrder[ProductList.MainForm.prodListFld.PRODUCTGROUPDESC]=num;
+                     fieldOrder[prodListFld.PRODUCTGROUPDESC]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "LASTPRICE")
 						{
 							showLastPrice = 1;							
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.LASTPURCHASEPRICE]=num;
+							fieldOrder[prodListFld.LASTPURCHASEPRICE]=num;
                      num++;
 
 						}
@@ -741,31 +741,31 @@ namespace ProductList
 						{
 							showSellPrice1 = 1;
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE1]=num;
+							fieldOrder[prodListFld.SELLPRICE1]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "SELLPRICE2")
 						{
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE2]=num;
+							fieldOrder[prodListFld.SELLPRICE2]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "SELLPRICE3")
 						{
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE3]=num;
+							fieldOrder[prodListFld.SELLPRICE3]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "SELLPRICE4")
 						{
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE4]=num;
+							fieldOrder[prodListFld.SELLPRICE4]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "SELLPRICE5")
 						{
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE5]=num;
+							fieldOrder[prodListFld.SELLPRICE5]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "PICTURE")
@@ -776,14 +776,14 @@ namespace ProductList
 						{
 							showUnit = 1;
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.UNIT]=num;
+							fieldOrder[prodListFld.UNIT]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "STOCKBALANCE")
 						{
 							showStockBalance = 1;
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.STOCKBALANCE]=num;
+							fieldOrder[prodListFld.STOCKBALANCE]=num;
                      num++;
 						}
 
@@ -791,14 +791,14 @@ namespace ProductList
 						{
 							showVendor = 1;
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.VENDOR]=num;
+							fieldOrder[prodListFld.VENDOR]=num;
                      num++;
 						}
 						if (fld.ToUpper().Trim() == "VENDORNAME")
 						{
 							showVendorName = 1;
 							maxCol ++;
-							fieldOrder[ProductList.MainForm.prodListFld.VENDORNAME]=num;
+							fieldOrder[prodListFld.VENDORNAME]=num;
                      num++;
 						}
 
@@ -881,8 +881,8 @@ namespace ProductList
 		public int GetSettingFieldOrder(SQLiteConnection pConn)
 		{
 			// req field
-			fieldOrder[ProductList.MainForm.prodListFld.PRODUCTCODE]=1;
-			fieldOrder[ProductList.MainForm.prodListFld.DESCRIPTION]=2;
+			fieldOrder[prodListFld.PRODUCTCODE]=1;
+			fieldOrder[prodListFld.DESCRIPTION]=2;
 
 			try
 			{
@@ -907,62 +907,62 @@ namespace ProductList
 					if (Convert.ToInt32(pos.Trim())>PRODLISTMAXFIELD)
 						pos = PRODLISTMAXFIELD.ToString();
 
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.PRODUCTCODE])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.PRODUCTCODE])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.PRODUCTCODE] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.PRODUCTCODE] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.DESCRIPTION])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.DESCRIPTION])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.DESCRIPTION] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.DESCRIPTION] = Convert.ToInt32(pos);
                }
 
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.PRODUCTGROUP])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.PRODUCTGROUP])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.PRODUCTGROUP] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.PRODUCTGROUP] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.PRODUCTGROUPDESC])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.PRODUCTGROUPDESC])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.PRODUCTGROUPDESC] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.PRODUCTGROUPDESC] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.LASTPURCHASEPRICE])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.LASTPURCHASEPRICE])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.LASTPURCHASEPRICE] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.LASTPURCHASEPRICE] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.SELLPRICE1])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.SELLPRICE1])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE1] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.SELLPRICE1] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.SELLPRICE2])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.SELLPRICE2])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE2] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.SELLPRICE2] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.SELLPRICE3])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.SELLPRICE3])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE3] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.SELLPRICE3] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.SELLPRICE4])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.SELLPRICE4])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE4] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.SELLPRICE4] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.SELLPRICE5])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.SELLPRICE5])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.SELLPRICE5] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.SELLPRICE5] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.UNIT])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.UNIT])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.UNIT] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.UNIT] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.STOCKBALANCE])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.STOCKBALANCE])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.STOCKBALANCE] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.STOCKBALANCE] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.VENDOR])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.VENDOR])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.VENDOR] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.VENDOR] = Convert.ToInt32(pos);
                }
-               if (fld.ToUpper().Trim() == fieldName[ProductList.MainForm.prodListFld.VENDORNAME])
+               if (fld.ToUpper().Trim() == fieldName[prodListFld.VENDORNAME])
                {
-                  fieldOrder[ProductList.MainForm.prodListFld.VENDORNAME] = Convert.ToInt32(pos);
+                  fieldOrder[prodListFld.VENDORNAME] = Convert.ToInt32(pos);
                }
 
 				}
