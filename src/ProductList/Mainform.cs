@@ -167,37 +167,37 @@ namespace ProductList
          colGroupDescription=-1;
 
 			maxCol=2;
-			fieldName[0]="GROUP";
-			fieldName[1]="GROUPDESCRIPTION";
-			fieldName[2]="LASTPRICE";
-			fieldName[3]="SELLPRICE1";
-			fieldName[4]="SELLPRICE2";
-			fieldName[5]="SELLPRICE3";
-			fieldName[6]="SELLPRICE4";
-			fieldName[7]="SELLPRICE5";
-			fieldName[8]="PICTURE";
-			fieldName[9]="UNIT";
-			fieldName[10]="STOCKBALANCE";
-			fieldName[11]="VENDOR";
-			fieldName[12]="VENDORNAME";
-			fieldName[13]="PRODUCTCODE";
-			fieldName[14]="DESCRIPTION";
+			fieldName[prodListFld.PRODUCTGROUP]="GROUP";
+			fieldName[prodListFld.PRODUCTGROUPDESC]="GROUPDESCRIPTION";
+			fieldName[prodListFld.LASTPURCHASEPRICE]="LASTPRICE";
+			fieldName[prodListFld.SELLPRICE1]="SELLPRICE1";
+			fieldName[prodListFld.SELLPRICE2]="SELLPRICE2";
+			fieldName[prodListFld.SELLPRICE3]="SELLPRICE3";
+			fieldName[prodListFld.SELLPRICE4]="SELLPRICE4";
+			fieldName[prodListFld.SELLPRICE5]="SELLPRICE5";
+			fieldName[prodListFld.PICTURE]="PICTURE";
+			fieldName[prodListFld.UNIT]="UNIT";
+			fieldName[prodListFld.STOCKBALANCE]="STOCKBALANCE";
+			fieldName[prodListFld.VENDOR]="VENDOR";
+			fieldName[prodListFld.VENDORNAME]="VENDORNAME";
+			fieldName[prodListFld.PRODUCTCODE]="PRODUCTCODE";
+			fieldName[prodListFld.DESCRIPTION]="DESCRIPTION";
 
-			colDisplayName[0]="Group";
-			colDisplayName[1]="Group Description";
-			colDisplayName[2]="Purchase Price";
-			colDisplayName[3]="Selling Price";
-			colDisplayName[4]="Selling Price2";
-			colDisplayName[5]="Selling Price3";
-			colDisplayName[6]="Selling Price4";
-			colDisplayName[7]="Selling Price5";
-			colDisplayName[8]="PICTURE";
-			colDisplayName[9]="Unit";
-			colDisplayName[10]="Balance Qty";
-			colDisplayName[11]="Vendor";
-			colDisplayName[12]="Vendor Name";
-			colDisplayName[13]="Code";
-			colDisplayName[14]="Description";
+			colDisplayName[prodListFld.PRODUCTGROUP]="Group";
+			colDisplayName[prodListFld.PRODUCTGROUPDESC]="Group Description";
+			colDisplayName[prodListFld.LASTPURCHASEPRICE]="Purchase Price";
+			colDisplayName[prodListFld.SELLPRICE1]="Selling Price";
+			colDisplayName[prodListFld.SELLPRICE2]="Selling Price2";
+			colDisplayName[prodListFld.SELLPRICE3]="Selling Price3";
+			colDisplayName[prodListFld.SELLPRICE4]="Selling Price4";
+			colDisplayName[prodListFld.SELLPRICE5]="Selling Price5";
+			colDisplayName[prodListFld.PICTURE]="PICTURE";
+			colDisplayName[prodListFld.UNIT]="Unit";
+			colDisplayName[prodListFld.STOCKBALANCE]="Balance Qty";
+			colDisplayName[prodListFld.VENDOR]="Vendor";
+			colDisplayName[prodListFld.VENDORNAME]="Vendor Name";
+			colDisplayName[prodListFld.PRODUCTCODE]="Code";
+			colDisplayName[prodListFld.DESCRIPTION]="Description";
 		}
 		public MainForm()
 		{
