@@ -1832,7 +1832,7 @@ namespace ProductList
 					// same column, so this gives the same result.
 					string s2 = ((SortWrapper)(y)).sortItem.SubItems[((SortWrapper)(x)).SortCol].Text;
 					
-					// The comparison is ordinal-culture string comparison, so numeric columns sort
+					// The comparison is a culture-sensitive string comparison, so numeric columns sort
 					// as text. The padding added by {0, 10} keeps positive numbers of the same
 					// width in order.
 					if (ascending)
